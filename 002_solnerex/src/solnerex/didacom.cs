@@ -87,7 +87,7 @@ namespace solnerex
         }
 
         /// <summary>
-        /// A Thread starts only once, so a second Start throws ThreadStateException. The queue is
+        /// A Thread starts only once, so each start builds a new one and clears quit. The queue is
         /// emptied either way.
         /// </summary>
         public void SetThreadMes(bool etat)
@@ -95,7 +95,13 @@ namespace solnerex
             p_run = etat;
             l_mes.Clear();
             if (etat)
+            {
+                quit = false;
+                p_ThreadMes = new Thread(new ThreadStart(this.TreadMes));
+                p_ThreadMes.IsBackground = true;
+                p_ThreadMes.Priority = ThreadPriority.AboveNormal;
                 p_ThreadMes.Start();
+            }
             else
                 p_ThreadMes.Suspend();
 
