@@ -87,6 +87,7 @@ namespace tests
             {
                 didacom com = Open(board);
                 com.Close();
+                com.ValidReq(); // an answer that comes in as the link closes
                 com.SetThreadMes(true);
                 com.Connecter("127.0.0.1", board.Port);
                 com.SendMissive("A");
@@ -118,6 +119,7 @@ namespace tests
                 Assert.True(Ui.Until(() => board.Connections == 1));
                 board.Drop();
                 Assert.True(Ui.Until(() => fermetures > 0));
+                Thread.Sleep(200);
                 client.Close();
                 Thread.Sleep(200);
                 Assert.Equal(1, fermetures);

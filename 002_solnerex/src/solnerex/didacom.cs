@@ -88,7 +88,7 @@ namespace solnerex
 
         /// <summary>
         /// A Thread starts only once, so each start builds a new one and clears quit. The queue is
-        /// emptied either way.
+        /// emptied either way, and a new thread starts with no signal left from the old queue.
         /// </summary>
         public void SetThreadMes(bool etat)
         {
@@ -97,6 +97,10 @@ namespace solnerex
             if (etat)
             {
                 quit = false;
+                ev_quit.Reset();
+                ev_send.Reset();
+                ev_ack.Reset();
+                ev_erreur.Reset();
                 p_ThreadMes = new Thread(new ThreadStart(this.TreadMes));
                 p_ThreadMes.IsBackground = true;
                 p_ThreadMes.Priority = ThreadPriority.AboveNormal;

@@ -337,6 +337,10 @@ namespace Lanroza.CSharp.Net.Sockets
             }
 
             prvConnecte = false;
+            // Closed from another thread, the watch thread first leaves its loop, so that it
+            // never reads a socket that is closed or replaced under it.
+            if (prvThread != null && prvThread != Thread.CurrentThread && prvThread.IsAlive)
+                prvThread.Join();
             if (prvSocket != null)
             {
                 if (prvSocket.Connected)
