@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using EtdApplication;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -96,6 +97,18 @@ namespace tests
         public static void Call(object o, string method)
         {
             o.GetType().GetMethod(method, All).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        // A MainForm connected over TCP to the board, as Configurer > Connexion then Connecter do.
+        public static MainForm Connected(FakeBoard board)
+        {
+            MainForm form = new MainForm();
+            Settings1 conf = Get<Settings1>(form, "etd_conf");
+            conf.type_con = 1;
+            conf.AdresseIp = "127.0.0.1";
+            conf.Port = (uint)board.Port;
+            Call(form, "OnConnect");
+            return form;
         }
 
         // Pumps the form's events and, when tick is given, runs it as the timer would, until cond holds.

@@ -302,6 +302,7 @@ namespace EtdApplication
 		{
 			// type_con 1 selects the network link with AdresseIp and Port; any other value selects
 			// the serial link named by Port_serie.
+			Connection.T_CON = etd_conf.type_con;
 			if (etd_conf.type_con == 1)
 			{
 				if (Connection != null)
@@ -342,6 +343,8 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void ConnexionFermee(object sender, EventArgs e)
 		{
+			// les evenements du lien arrivent sur ses threads : le journal s'ecrit sur celui de la fenetre
+			if (InvokeRequired) { BeginInvoke(new EventHandler(ConnexionFermee), sender, e); return; }
 			// A line break is only added between messages, never before the first one, so the log
 			// does not start with an empty line.
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
@@ -354,6 +357,7 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void ConnexionOuverte(object sender, EventArgs e)
 		{
+			if (InvokeRequired) { BeginInvoke(new EventHandler(ConnexionOuverte), sender, e); return; }
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
 			txtRecu.Text += "--< Connexion Ouverte >--";
 			btConnect.Enabled = true;
@@ -375,6 +379,7 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void DonneeEnvoyer(object sender, EventArgs e)
 		{
+			if (InvokeRequired) { BeginInvoke(new EventHandler(DonneeEnvoyer), sender, e); return; }
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
 			txtRecu.Text += "--< Données Envoyées >--";
 		}
@@ -383,6 +388,7 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void ErreurSurConnexion(object sender, ErreurEventsArgs e)
 		{
+			if (InvokeRequired) { BeginInvoke(new TcpClient.ErreurHandler(ErreurSurConnexion), sender, e); return; }
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
 			txtRecu.Text += "--< Erreur sur l'objet Connexion >--";
 			txtRecu.Text += "\r\n" + e.Erreur.ToString();
