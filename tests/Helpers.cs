@@ -99,10 +99,18 @@ namespace tests
             o.GetType().GetMethod(method, All).Invoke(o, new object[] { null, EventArgs.Empty });
         }
 
+        // Under Xvfb, Mono fails now and then to open the display when a form is the first to ask
+        // for it, never when the message loop is.
+        public static MainForm NewForm()
+        {
+            Application.DoEvents();
+            return new MainForm();
+        }
+
         // A MainForm connected over TCP to the board, as Configurer > Connexion then Connecter do.
         public static MainForm Connected(FakeBoard board)
         {
-            MainForm form = new MainForm();
+            MainForm form = NewForm();
             Settings1 conf = Get<Settings1>(form, "etd_conf");
             conf.type_con = 1;
             conf.AdresseIp = "127.0.0.1";

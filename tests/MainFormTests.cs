@@ -11,7 +11,7 @@ namespace tests
         public void ConnectsReportsRefusalDisconnectsAndReconnects()
         {
             using (FakeBoard board = new FakeBoard())
-            using (MainForm form = new MainForm())
+            using (MainForm form = Ui.NewForm())
             {
                 Settings1 conf = Ui.Get<Settings1>(form, "etd_conf");
                 TextBox log = Ui.Get<TextBox>(form, "txtRecu");
@@ -50,7 +50,7 @@ namespace tests
         [Fact]
         public void SettingsSavedAtCloseComeBackAtNextStart()
         {
-            MainForm form = new MainForm();
+            MainForm form = Ui.NewForm();
             Settings1 conf = Ui.Get<Settings1>(form, "etd_conf");
             conf.type_con = 1;
             conf.Port = 2345;
@@ -59,7 +59,7 @@ namespace tests
             form.Show();
             form.Close();
 
-            using (MainForm next = new MainForm())
+            using (MainForm next = Ui.NewForm())
             {
                 conf = Ui.Get<Settings1>(next, "etd_conf");
                 Assert.Equal(1u, conf.type_con);
