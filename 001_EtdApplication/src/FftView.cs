@@ -118,7 +118,7 @@ namespace EtdApplication
 			}
 			GraphPane pane = zedGraph.GraphPane;
 			pane.CurveList.Clear();
-			LineItem courbe = pane.AddCurve("", x, y, Color.Blue, SymbolType.None);
+			pane.AddCurve("", x, y, Color.Blue, SymbolType.None);
 			zedGraph.AxisChange();
 			zedGraph.Invalidate();
 			etat_courbe = false;
