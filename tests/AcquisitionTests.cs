@@ -1,8 +1,10 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using EtdApplication;
+using solnerex;
 using Xunit;
 using ZedGraph;
 
@@ -51,6 +53,26 @@ namespace tests
                 Assert.Equal(1.023, p[1023].X, 6);
                 Assert.Equal(511.5, p[1023].Y, 6);
                 Assert.Equal(new[] { "!ACQ START", "?ACQ ETAT", "?ACQ ETAT", "?ACQ ETAT", "?ACQ DATA 0" }, Enumerable.Range(0, 5).Select(i => board.Next()));
+            }
+        }
+
+        [Fact]
+        public void BoardAnswerChangesTheRecordOnlyOnTheWindowThread()
+        {
+            using (FakeBoard board = Board(k => k, 0))
+            using (MainForm form = Ui.Connected(board))
+            {
+                form.Show();
+                Ui.Call(form, "OnCourbeTemp");
+                Ui.Call(Ui.Get<AcquisitionControl>(form, "c_courbe_t"), "OnAcquisitionClick");
+                Assert.Equal("!ACQ START", board.Next());
+                Ui.Call(form, "TimerEventProcessor");
+                Assert.Equal("?ACQ ETAT", board.Next());
+                Thread.Sleep(300);
+                etd_element e = form.FindEtd("etd_enregistrement");
+                Assert.True(e.LitEtat(0));
+                Assert.True(Ui.Until(() => !e.LitEtat(0)));
+                Ui.Call(form, "OnConnect");
             }
         }
 

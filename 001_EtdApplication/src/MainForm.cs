@@ -368,6 +368,7 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void ArriveeDonnees(object sender, EventArgs e)
 		{
+			if (InvokeRequired) { BeginInvoke(new EventHandler(ArriveeDonnees), sender, e); return; }
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
 			// LireString is read inside the handler, so each arrival event consumes the data it
 			// announces.
@@ -483,6 +484,8 @@ namespace EtdApplication
 				if(menuFreq.Checked)
 				{
 					((etdFreq)el_current).InitFreq();
+					// un balayage relance remplace la fenetre d'avancement du precedent
+					if (d_tranfert != null) { d_tranfert.Close(); d_tranfert.Dispose(); }
 					d_tranfert = new TransfertFreq();
 					d_tranfert.progressBar1.Maximum = ((etdFreq)el_current).NB_POINT;
 					d_tranfert.progressBar1.Value = 0;
@@ -785,6 +788,9 @@ namespace EtdApplication
 		//----------------------------------------------------------
 		private void OnTraiteRecept(object sender, EventMes e_m)
 		{
+			// la trame arrive sur le thread de reception : les elements ne changent que sur celui de la
+			// fenetre, ou le timer lit leur etat
+			if (InvokeRequired) { BeginInvoke(new didacom.On_TraiteRecept(OnTraiteRecept), sender, e_m); return; }
 			// A reply containing "VER" is the board's answer to the version request sent on serial
 			// connection, and is shown as the connection opening.
 			if (e_m.Message.Contains("VER") == true)
