@@ -31,6 +31,16 @@ namespace tests
 
         public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
+        // A port on 127.0.0.1 where nothing listens.
+        public static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
         private void Serve()
         {
             try

@@ -1,5 +1,4 @@
 using System;
-using System.Net;
 using System.Threading;
 using Lanroza.CSharp.Net.Sockets;
 using solnerex;
@@ -68,6 +67,10 @@ namespace tests
             {
                 board.Answer = f => f == "?XYZ" ? "!XYZ 1" : null;
                 didacom com = Open(board);
+                Assert.True(Ui.Until(() => board.Connections == 1));
+                com.ValidReq(); // answers when nothing was sent
+                board.Send("!E0\r\n");
+                Thread.Sleep(200);
                 com.SendRequete("XYZ");
                 com.SendMissive("B");
                 Assert.Equal("?XYZ", board.Next());
@@ -77,6 +80,44 @@ namespace tests
                 com.ValidReq();
                 Assert.Equal("!B", board.Next());
                 com.Close();
+            }
+        }
+
+        [Fact]
+        public void AckAndFrameInOneReceiveAreBothHandled()
+        {
+            using (FakeBoard board = new FakeBoard())
+            {
+                board.Answer = f => f == "!A" ? "!OK\r\n!XYZ 2" : "!OK";
+                didacom com = Open(board);
+                com.SendMissive("A");
+                com.SendMissive("B");
+                Assert.Equal("!A", board.Next());
+                Assert.Equal("!B", board.Next());
+                Assert.True(Ui.Until(() => recu != null));
+                Assert.Equal("XYZ 2\r\n", recu);
+                com.Close();
+            }
+        }
+
+        [Fact]
+        public void LinkWithNoHandlerIsRefusedThenConnectsSendsAndCloses()
+        {
+            int port = FakeBoard.FreePort();
+            didacom com = new didacom();
+            com.T_CON = 1;
+            com.Connecter("127.0.0.1", port);
+            Assert.False(com.IsConnect);
+            using (FakeBoard board = new FakeBoard())
+            {
+                com.SetThreadMes(true);
+                com.Connecter("127.0.0.1", board.Port);
+                com.SendMissive("A");
+                com.SendMissive("B");
+                Assert.Equal("!A", board.Next());
+                Assert.Equal("!B", board.Next());
+                com.Close();
+                Assert.False(com.IsConnect);
             }
         }
 
@@ -100,10 +141,7 @@ namespace tests
         [Fact]
         public void TcpClientReportsRefusalThenConnectsAndClosesOnce()
         {
-            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = FakeBoard.FreePort();
             int erreurs = 0, fermetures = 0;
             TcpClient client = new TcpClient();
             client.OnErrorDetectedEvent += (s, e) => erreurs++;

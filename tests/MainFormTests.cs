@@ -16,10 +16,7 @@ namespace tests
                 Settings1 conf = Ui.Get<Settings1>(form, "etd_conf");
                 TextBox log = Ui.Get<TextBox>(form, "txtRecu");
                 ToolStripButton bouton = Ui.Get<ToolStripButton>(form, "btConnect");
-                System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-                free.Start();
-                conf.Port = (uint)((System.Net.IPEndPoint)free.LocalEndpoint).Port;
-                free.Stop();
+                conf.Port = (uint)FakeBoard.FreePort();
                 conf.type_con = 1;
                 conf.AdresseIp = "127.0.0.1";
                 Ui.Call(form, "OnConnect");

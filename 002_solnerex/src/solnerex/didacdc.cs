@@ -43,8 +43,8 @@ namespace solnerex
                 port_cdc.DtrEnable = false;
                 port_cdc.WriteBufferSize = 1024;
                 port_cdc.ReadBufferSize = 1024;
-                // With 100 ms timeouts, a write the port cannot take in time throws
-                // TimeoutException to the caller of Write.
+                // With 100 ms timeouts, a write the port cannot take in time fails with
+                // TimeoutException, which Write reports through OnErrorDetectedEvent.
                 port_cdc.ReadTimeout = 100;
                 port_cdc.WriteTimeout = 100;
 
@@ -82,7 +82,18 @@ namespace solnerex
             if (port_cdc != null)
             {
                 byte[] T = System.Text.Encoding.ASCII.GetBytes(str);
-                port_cdc.Write(T, 0, T.Length);
+                try
+                {
+                    port_cdc.Write(T, 0, T.Length);
+                }
+                catch (Exception e)
+                {
+                    // Write runs on didacom's message thread: a failed write (time-out, port
+                    // closed) is reported there, not thrown.
+                    Debug.WriteLine(e.Message, "Erreur cdc write ");
+                    if (OnErrorDetectedEvent != null)
+                        OnErrorDetectedEvent(this, new ErreurEventsArgs(e));
+                }
             }
         }
 

@@ -93,7 +93,7 @@ namespace solnerex
         public void SetThreadMes(bool etat)
         {
             p_run = etat;
-            l_mes.Clear();
+            lock (l_mes) l_mes.Clear();
             if (etat)
             {
                 quit = false;
@@ -123,10 +123,13 @@ namespace solnerex
             else
                 trame = LireString();
             trame_recept += trame;
-            // On attend la fin d'une trame
-
-            if (trame_recept.Contains("\r\n"))
+            // On attend la fin d'une trame. Chaque trame complete est traitee a son tour puis
+            // retiree, meme sans '!', et la suite attend la sienne.
+            int fin;
+            while (trame_recept != null && (fin = trame_recept.IndexOf("\r\n", StringComparison.Ordinal)) >= 0)
             {
+               string suite = trame_recept.Substring(fin + 2);
+               trame_recept = trame_recept.Substring(0, fin + 2);
                if (trame_recept.Contains("!OK"))
                {
                    ev_ack.Set();
@@ -142,9 +145,11 @@ namespace solnerex
                    // Drops only the first character, whatever it is. The trailing CR LF stays in
                    // the event text.
                    m = trame_recept.Substring(1);
-                   OnTraiteRecept(this, new EventMes(m));
+                   if (OnTraiteRecept != null)
+                       OnTraiteRecept(this, new EventMes(m));
                    trame_recept = null;
                }
+               trame_recept = (suite == "") ? null : suite;
             }
         }
 
@@ -196,7 +201,7 @@ namespace solnerex
                         if (req_open == false)
                         {
                             req_open = true;
-                            p_mes = (Message)l_mes.Peek();
+                            lock (l_mes) p_mes = (Message)l_mes.Peek();
                            
                             if(type_con == 0) // rs232
                                 d_cdc.Write(p_mes.Mes);
@@ -207,7 +212,10 @@ namespace solnerex
                         ev_send.Reset();
                         break;
                     case 2:  //ack
-                        l_mes.Dequeue();
+                        // Only an answer to the message that was sent removes it; one with
+                        // nothing sent removes nothing.
+                        if (req_open)
+                            lock (l_mes) l_mes.Dequeue();
                         req_open = false;
                         ev_ack.Reset();
                         if (l_mes.Count > 0)
@@ -217,7 +225,8 @@ namespace solnerex
                         // The head message is kept, so !E0 makes it go out again.
                         req_open = false;   
                         ev_erreur.Reset();
-                        ev_send.Set();
+                        if (l_mes.Count > 0)
+                            ev_send.Set();
                         break;
                 }
             }
@@ -226,7 +235,7 @@ namespace solnerex
 
         private void AjouteMes(string m)
         {
-                l_mes.Enqueue(new Message(m));
+                lock (l_mes) l_mes.Enqueue(new Message(m));
                 // With no open link the message only waits. It leaves when a later AjouteMes finds
                 // the link open.
                 if(IsConnected || d_cdc.IsOpen)

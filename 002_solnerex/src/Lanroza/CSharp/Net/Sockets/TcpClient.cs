@@ -141,7 +141,9 @@ namespace Lanroza.CSharp.Net.Sockets
         private Thread prvThread = null;
         private Socket prvSocket = null;
         private byte[] prvData = null;
-        private Queue prvEnvoi = new Queue();
+        // prvData et prvEnvoi sont partagés entre le thread de surveillance et l'appelant
+        private object prvVerrou = new object();
+        private Queue prvEnvoi = Queue.Synchronized(new Queue());
 
         //Constructeur du composant
         public TcpClient(Socket Socket)
@@ -220,7 +222,8 @@ namespace Lanroza.CSharp.Net.Sockets
         private void ErreurRecup(Exception except)
         {
             Debug.WriteLine(except.Message, "Erreur TCPCLIENT ");
-            OnErrorDetectedEvent(this, new ErreurEventsArgs(except));
+            if (OnErrorDetectedEvent != null)
+                OnErrorDetectedEvent(this, new ErreurEventsArgs(except));
             Close();
             Initialise();
         }
@@ -262,18 +265,21 @@ namespace Lanroza.CSharp.Net.Sockets
                             }
 
                             //La réception a été correctement acceptée
-                            if (prvData != null)
+                            lock (prvVerrou)
                             {
-                                // Appends the new bytes after the held ones: 5 held and 3 received
-                                // give an 8-byte prvData, old bytes first.
-                                byte[] TmpBuf = (byte[])prvData.Clone();
-                                prvData = new byte[TmpBuf.Length + i];
-                                TmpBuf.CopyTo(prvData, 0);
-                                IncommingData.CopyTo(prvData, TmpBuf.Length);
-                            }
-                            else
-                            {
-                                prvData = (byte[])IncommingData.Clone();
+                                if (prvData != null)
+                                {
+                                    // Appends the new bytes after the held ones: 5 held and 3 received
+                                    // give an 8-byte prvData, old bytes first.
+                                    byte[] TmpBuf = (byte[])prvData.Clone();
+                                    prvData = new byte[TmpBuf.Length + i];
+                                    TmpBuf.CopyTo(prvData, 0);
+                                    IncommingData.CopyTo(prvData, TmpBuf.Length);
+                                }
+                                else
+                                {
+                                    prvData = (byte[])IncommingData.Clone();
+                                }
                             }
 
                             if (i > 0)
@@ -304,7 +310,8 @@ namespace Lanroza.CSharp.Net.Sockets
                                 // failure goes through ErreurRecup, which closes the connection.
                                 byte[] TempData = (byte[])prvEnvoi.Dequeue();
                                 int Nb = prvSocket.Send(TempData, TempData.Length, SocketFlags.None);
-                                OnSendComplete(this, new System.EventArgs());
+                                if (OnSendComplete != null)
+                                    OnSendComplete(this, new System.EventArgs());
                             }
                             catch (Exception e)
                             {
@@ -331,7 +338,7 @@ namespace Lanroza.CSharp.Net.Sockets
         {
             // OnConnectionClosed fires only while prvConnecte is true. It is cleared just below,
             // so repeated Close calls raise it once.
-            if (prvConnecte && GenerateEvent)
+            if (prvConnecte && GenerateEvent && OnConnectionClosed != null)
             {
                 OnConnectionClosed(this, new System.EventArgs());
             }
@@ -357,7 +364,8 @@ namespace Lanroza.CSharp.Net.Sockets
 
         public void EffacerBuffer()
         {
-            prvData = null;
+            lock (prvVerrou)
+                prvData = null;
         }
 
         //Envoyer des données vers l'hôte distant
@@ -460,7 +468,8 @@ namespace Lanroza.CSharp.Net.Sockets
                 prvConnecte = true;
 
                 //On démarre le thread responsable de la réception des données
-                OnConnectionEtablished(this, new System.EventArgs());
+                if (OnConnectionEtablished != null)
+                    OnConnectionEtablished(this, new System.EventArgs());
                 prvThread.Start();
             }
             catch (Exception e)
@@ -474,10 +483,14 @@ namespace Lanroza.CSharp.Net.Sockets
             // Precondition: data has arrived, since prvData is null after EffacerBuffer. Returns a
             // copy. With VideBuffer false the same bytes come back next time, followed by newer
             // ones.
-            byte[] Package = (byte[])prvData.Clone();
+            byte[] Package;
+            lock (prvVerrou)
+            {
+                Package = (byte[])prvData.Clone();
 
-            if (VideBuffer)
-                EffacerBuffer();
+                if (VideBuffer)
+                    EffacerBuffer();
+            }
 
             return Package;
         }
