@@ -133,12 +133,10 @@ namespace solnerex
                if (trame_recept.Contains("!OK"))
                {
                    ev_ack.Set();
-                   trame_recept = null;
                }
                else if (trame_recept.Contains("!E0"))
                {
                    ev_erreur.Set();
-                   trame_recept = null;
                }
                else if (trame_recept.Contains("!"))// on m'a envoyé un message
                {       
@@ -147,7 +145,6 @@ namespace solnerex
                    m = trame_recept.Substring(1);
                    if (OnTraiteRecept != null)
                        OnTraiteRecept(this, new EventMes(m));
-                   trame_recept = null;
                }
                trame_recept = (suite == "") ? null : suite;
             }
