@@ -160,9 +160,7 @@ namespace solnerex
 
         public bool OpenCdc(string port)
         {
-            bool l;
-            l = d_cdc.OpenPort(port);
-            return l;
+            return d_cdc.OpenPort(port);
         }
 
         public void CloseCdc()
@@ -198,7 +196,7 @@ namespace solnerex
                         if (req_open == false)
                         {
                             req_open = true;
-                            lock (l_mes) p_mes = (Message)l_mes.Peek();
+                            lock (l_mes) p_mes = l_mes.Peek();
                            
                             if(type_con == 0) // rs232
                                 d_cdc.Write(p_mes.Mes);

@@ -309,7 +309,7 @@ namespace Lanroza.CSharp.Net.Sockets
                                 // Runs on the watch thread, so OnSendComplete handlers do too. Any
                                 // failure goes through ErreurRecup, which closes the connection.
                                 byte[] TempData = (byte[])prvEnvoi.Dequeue();
-                                int Nb = prvSocket.Send(TempData, TempData.Length, SocketFlags.None);
+                                prvSocket.Send(TempData, TempData.Length, SocketFlags.None);
                                 if (OnSendComplete != null)
                                     OnSendComplete(this, new System.EventArgs());
                             }
