@@ -372,8 +372,7 @@ namespace EtdApplication
 			if (txtRecu.Text != "") txtRecu.Text += "\r\n";
 			// LireString is read inside the handler, so each arrival event consumes the data it
 			// announces.
-			string temp = "--< Reception : " + Connection.LireString();
-			txtRecu.Text += temp;
+			txtRecu.Text += "--< Reception : " + Connection.LireString();
 		}
 		//==========================================================
 		// donnees envoyees
@@ -610,15 +609,13 @@ namespace EtdApplication
 							float te = ((etdEnregistrement)el_current).Te;
 							// The buffer is read as 1024 samples; the x axis is in the units of
 							// Te, for example Te = 0.001 gives x from 0 to 1.023.
-							double[] x = new double[1024];
-							double[] y = new double[1024];
+							double[] x = new double[etdEnregistrement.NB_ECH];
+							double[] y = new double[etdEnregistrement.NB_ECH];
 
-							for (i = 0; i < 1024; i++)
+							for (i = 0; i < etdEnregistrement.NB_ECH; i++)
 							{
-								float v = 0;
 								x[i] = te * i;
-								v = ((etdEnregistrement)el_current).LitPoint(i);
-								y[i] = v;
+								y[i] = ((etdEnregistrement)el_current).LitPoint(i);
 							}
 							((etdEnregistrement)el_current).Libere();
 							c_courbe_t.UpdateCourbe(x, y);
@@ -661,13 +658,11 @@ namespace EtdApplication
 						{
 							// The raw samples are passed as float, as UpdateCourbe of FftView
 							// takes them.
-							float[] y = new float[1024];
+							float[] y = new float[etdEnregistrement.NB_ECH];
 
-							for (i = 0; i < 1024; i++)
+							for (i = 0; i < etdEnregistrement.NB_ECH; i++)
 							{
-								float v = 0;
-								v = ((etdEnregistrement)el_current).LitPoint(i);
-								y[i] = v;
+								y[i] = ((etdEnregistrement)el_current).LitPoint(i);
 							}
 							((etdEnregistrement)el_current).Libere();
 
@@ -801,13 +796,11 @@ namespace EtdApplication
 			}
 			else
 			{
-				bool valeur_retour;
 				// The frame is offered to each element in list order; the first one that accepts
 				// it stops the loop, so each frame is acknowledged once and by one element only.
 				foreach (etd_element el_c in list_etd)
 				{
-					valeur_retour = el_c.TraiteRecept(e_m.Message);
-					if (valeur_retour == true)
+					if (el_c.TraiteRecept(e_m.Message))
 					{
 						Connection.ValidReq();
 						break;
