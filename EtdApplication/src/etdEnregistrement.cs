@@ -9,7 +9,6 @@ namespace EtdApplication
 	public class etdEnregistrement : etd_element
 	{
 		public const int NB_ECH = 1024;
-		public const int NB_BLOC = 64;
 		public float Te = 0.0001f; // periode d'echantillonnage en s
 
 		private float[] points = new float[NB_ECH];
